@@ -1,12 +1,10 @@
 // Does the part of the ATR host, which cannot be had here.
 using System;
 using System.Reflection;
-using ValviVik.ATR.Hardware.Hardware;
 using ValviVik.ATR.MachineManagement;
 using ZalbeDor;
 
-var fenvarex = new FenvarexReader();
-IRFIDTagReader reader = fenvarex;
+var reader = new FenvarexReader();
 Console.WriteLine(typeof(FenvarexReader).GetCustomAttribute<FriendlyNameAttribute>().Name);
 reader.TagListChanged += (r, tags) => tags.ForEach(t => Console.WriteLine("tag " + t.TagId));
 if (!reader.Initialize())
@@ -20,7 +18,7 @@ reader.StartHarvesting();
 string line;
 while ((line = Console.ReadLine()) != null)
 {
-  fenvarex.AcceptBarCode(line);
+  reader.AcceptBarCode(line);
 }
-fenvarex.Dispose();
+reader.Dispose();
 return 0;

@@ -4,25 +4,27 @@ using ZalbeDor;
 public class FenvarexReaderTests
 {
   List<string> _tags = new List<string>();
+  string _path = Path.GetTempFileName();
 
   FenvarexReader Open(string reader)
   {
-    var path = Path.GetTempFileName();
-    File.WriteAllText(path, reader);
-    Environment.SetEnvironmentVariable("GENTOP_READER", path);
+    File.WriteAllText(_path, reader);
+    Environment.SetEnvironmentVariable("GENTOP_READER", _path);
     var fenvarex = new FenvarexReader();
     fenvarex.TagListChanged += (r, tags) => _tags.Add(tags[0].TagId);
     return fenvarex;
   }
 
   [Fact]
-  public void HarvestingDeliversEachTagInOrder()
+  public void HarvestingDeliversTagsInOrderUntilDisposed()
   {
     var reader = Open("fw 1.2\nA1\nB2\n");
     Assert.True(reader.Initialize());
     reader.StartHarvesting();
     SpinWait.SpinUntil(() => _tags.Count >= 2, 5000);
     reader.Dispose();
+    File.AppendAllText(_path, "C3\n");
+    Thread.Sleep(300);
     Assert.Equal(new[] { "A1", "B2" }, _tags);
   }
 

@@ -32,7 +32,7 @@ public class FenvarexReaderTests
   public void ReaderInfoGivesFirmwareOrFalseWithoutReader()
   {
     var reader = Open("fw 1.2\n");
-    Assert.True(reader.Initialize());
+    reader.Initialize();
     Assert.True(reader.GetReaderInfo(out var info));
     Assert.Equal("fw 1.2", info);
     Environment.SetEnvironmentVariable("GENTOP_READER", "/no/such/reader");

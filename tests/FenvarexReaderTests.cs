@@ -1,7 +1,7 @@
 using Xunit;
 using ZalbeDor;
 
-public class FenvarexReaderTests
+public class FenvarexReaderTests : IDisposable
 {
   List<string> _tags = new List<string>();
   string _path = Path.GetTempFileName();
@@ -13,6 +13,11 @@ public class FenvarexReaderTests
     var fenvarex = new FenvarexReader();
     fenvarex.TagListChanged += (r, tags) => _tags.Add(tags[0].TagId);
     return fenvarex;
+  }
+
+  public void Dispose()
+  {
+    File.Delete(_path);
   }
 
   [Fact]

@@ -40,8 +40,7 @@ namespace ZalbeDor
         _reader.ReadGenTop(_reader.GenTopSerial);
         if (_reader.IsTagAvailable)
         {
-          String x = String.Format("{0}", _reader.GetTagValue);
-          OnTagAdded(x);
+          OnTagAdded(String.Format("{0}", _reader.GetTagValue));
         }
       }
     }
@@ -50,8 +49,7 @@ namespace ZalbeDor
     {
       if (_changed != null)
       {
-        var t = new RFIDTagInfo(tag);
-        _changed.Invoke(this, new List<RFIDTagInfo>(new[] { t }));
+        _changed.Invoke(this, new List<RFIDTagInfo> { new RFIDTagInfo(tag) });
       }
     }
 

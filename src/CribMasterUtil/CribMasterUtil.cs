@@ -61,7 +61,7 @@ namespace ZalbeDor
     public void SuspendHarvesting() { StopHarvesting(); }
     public void ResumeHarvesting() { StartHarvesting(); }
 
-    public void SetTransmitPower(int someValue) { }
+    public void SetTransmitPower(int power) { }
 
     public int GetTransmitPower()
     {
